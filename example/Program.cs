@@ -38,7 +38,7 @@ public static class Program
         return machine;
     }
 
-    // Keeps the save that earlier play left, builds the lobby scene, then runs Awake and Start.
+    // Keeps the save that earlier play left, builds the lobby scene, runs Awake and Start.
     public static Lobby Open(int level, int funCheck, int dallyTime, long bonusTime)
     {
         PlayerPrefs.SetFloat("Coins", 1000f);
@@ -88,7 +88,6 @@ public static class Program
         lobby.OnGUI();
     }
 
-    // A press and a release at x, halfway up the screen, where the machines are.
     public static void Tap(Lobby lobby, float x)
     {
         Program.Frame(lobby, x, Screen.height / 2, true, true, false);

@@ -8,10 +8,7 @@ public class Object
 {
     public string name;
 
-    public static implicit operator bool(Object value)
-    {
-        return !ReferenceEquals(value, null);
-    }
+    public static implicit operator bool(Object value) => !ReferenceEquals(value, null);
 
     public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
     {
@@ -24,7 +21,6 @@ public class Object
             clone.gameObject = copy;
             copy.components.Add(clone);
         }
-        copy.transform.rotation = rotation;
         return copy;
     }
 }
@@ -42,25 +38,13 @@ public class GameObject : Object
         GameObject.all.Add(this);
     }
 
-    public Transform transform
-    {
-        get { return this.GetComponent<Transform>(); }
-    }
+    public Transform transform => this.GetComponent<Transform>();
 
-    public static GameObject Find(string name)
-    {
-        return GameObject.all.FindLast(found => found.activeSelf && found.name == name);
-    }
+    public static GameObject Find(string name) => GameObject.all.FindLast(found => found.activeSelf && found.name == name);
 
-    public void SetActive(bool value)
-    {
-        this.activeSelf = value;
-    }
+    public void SetActive(bool value) => this.activeSelf = value;
 
-    public T GetComponent<T>() where T : Component
-    {
-        return (T)this.components.Find(component => component is T);
-    }
+    public T GetComponent<T>() where T : Component => (T)this.components.Find(component => component is T);
 
     public T AddComponent<T>() where T : Component, new()
     {
@@ -75,15 +59,9 @@ public class Component : Object
 {
     public GameObject gameObject;
 
-    public Transform transform
-    {
-        get { return this.gameObject.transform; }
-    }
+    public Transform transform => this.gameObject.transform;
 
-    public T GetComponent<T>() where T : Component
-    {
-        return this.gameObject.GetComponent<T>();
-    }
+    public T GetComponent<T>() where T : Component => this.gameObject.GetComponent<T>();
 }
 
 public class MonoBehaviour : Component { }
@@ -103,10 +81,7 @@ public class SpriteRenderer : Component { }
 
 public class AudioSource : Component
 {
-    public void PlayOneShot(AudioClip clip)
-    {
-        System.Console.WriteLine("PlayOneShot " + clip.name);
-    }
+    public void PlayOneShot(AudioClip clip) => System.Console.WriteLine("PlayOneShot " + clip.name);
 }
 
 public class AudioClip : Object { }
@@ -154,10 +129,7 @@ public struct Rect
         this.height = height;
     }
 
-    public bool Contains(Vector2 point)
-    {
-        return point.x >= this.x && point.x < this.x + this.width && point.y >= this.y && point.y < this.y + this.height;
-    }
+    public bool Contains(Vector2 point) => point.x >= this.x && point.x < this.x + this.width && point.y >= this.y && point.y < this.y + this.height;
 }
 
 public class ExecuteInEditMode : System.Attribute { }
@@ -170,10 +142,7 @@ public class WaitForSeconds
 
 public static class Debug
 {
-    public static void Log(object message)
-    {
-        System.Console.WriteLine(message);
-    }
+    public static void Log(object message) => System.Console.WriteLine(message);
 }
 
 public static class Screen
@@ -204,41 +173,17 @@ public static class PlayerPrefs
 {
     private static Dictionary<string, object> values = new Dictionary<string, object>();
 
-    private static T Get<T>(string key, T missing)
-    {
-        object value;
-        return PlayerPrefs.values.TryGetValue(key, out value) && value is T ? (T)value : missing;
-    }
+    public static int GetInt(string key) => PlayerPrefs.values.GetValueOrDefault(key) as int? ?? 0;
 
-    public static int GetInt(string key)
-    {
-        return PlayerPrefs.Get<int>(key, 0);
-    }
+    public static float GetFloat(string key) => PlayerPrefs.values.GetValueOrDefault(key) as float? ?? 0f;
 
-    public static float GetFloat(string key)
-    {
-        return PlayerPrefs.Get<float>(key, 0f);
-    }
+    public static string GetString(string key) => PlayerPrefs.values.GetValueOrDefault(key) as string ?? "";
 
-    public static string GetString(string key)
-    {
-        return PlayerPrefs.Get<string>(key, "");
-    }
+    public static void SetInt(string key, int value) => PlayerPrefs.values[key] = value;
 
-    public static void SetInt(string key, int value)
-    {
-        PlayerPrefs.values[key] = value;
-    }
+    public static void SetFloat(string key, float value) => PlayerPrefs.values[key] = value;
 
-    public static void SetFloat(string key, float value)
-    {
-        PlayerPrefs.values[key] = value;
-    }
-
-    public static void SetString(string key, string value)
-    {
-        PlayerPrefs.values[key] = value;
-    }
+    public static void SetString(string key, string value) => PlayerPrefs.values[key] = value;
 }
 
 // The left button this frame and the pointer from the bottom left, set by the host.
@@ -255,20 +200,11 @@ public static class Input
         Input.up = up;
     }
 
-    public static bool GetMouseButtonDown(int button)
-    {
-        return button == 0 && Input.down;
-    }
+    public static bool GetMouseButtonDown(int button) => button == 0 && Input.down;
 
-    public static bool GetMouseButton(int button)
-    {
-        return button == 0 && Input.held;
-    }
+    public static bool GetMouseButton(int button) => button == 0 && Input.held;
 
-    public static bool GetMouseButtonUp(int button)
-    {
-        return button == 0 && Input.up;
-    }
+    public static bool GetMouseButtonUp(int button) => button == 0 && Input.up;
 }
 
 public class Event
@@ -276,10 +212,7 @@ public class Event
     public static Event current = new Event();
 
     // The pointer in GUI terms, from the top left.
-    public Vector2 mousePosition
-    {
-        get { return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); }
-    }
+    public Vector2 mousePosition => new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 }
 
 public static class GUI
