@@ -15,7 +15,7 @@ public class Gemble : MonoBehaviour
     public void Update()
     {
         // Gemble_value must hold a plain integer string; int.Parse throws otherwise. A value of 50
-        // shows $100 and $400.
+        // shows $100 and $200.
         Gemble_win2.text = "$" + (int.Parse(Gemble_value.text) * 2).ToString();
         Gemble_win4.text = "$" + (int.Parse(Gemble_value.text) * 4).ToString();
     }

@@ -211,6 +211,7 @@ public class Lobby : MonoBehaviour
                     {
                         base.gameObject.SetActive(false);
                         this.loading.SetActive(true);
+                        this.scene_name = this.slotData[i].sceneName;
                         Application.LoadLevel(this.slotData[i].sceneName);
                         Debug.Log("씬로딩");
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -82,6 +83,19 @@ public class GameTests
         Assert.Equal("Slot1", Application.loadedLevelName);
         Assert.False(lobby.gameObject.activeSelf);
         Assert.True(lobby.loading.activeSelf);
+    }
+
+    [Fact]
+    public void LoadSceneAfterATapLoadsThatMachine()
+    {
+        Lobby lobby = GameTests.Open();
+        Program.Tap(lobby, 70f);
+        Application.loadedLevelName = null;
+        IEnumerator load = lobby.LoadScene();
+        while (load.MoveNext())
+        {
+        }
+        Assert.Equal("Slot1", Application.loadedLevelName);
     }
 
     [Fact]
