@@ -94,10 +94,12 @@ public static class Program
         Program.Frame(lobby, x, Screen.height / 2, false, false, true);
     }
 
-    // A drag along the bottom edge, clear of the machines, so that its release taps none.
+    // A drag along the bottom edge, clear of the machines, so that its release taps none; the
+    // button is held still for a frame before the release.
     public static void Drag(Lobby lobby, float from, float to)
     {
         Program.Frame(lobby, from, 1f, true, true, false);
+        Program.Frame(lobby, to, 1f, false, true, false);
         Program.Frame(lobby, to, 1f, false, true, false);
         Program.Frame(lobby, to, 1f, false, false, true);
     }

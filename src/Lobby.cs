@@ -106,7 +106,7 @@ public class Lobby : MonoBehaviour
         expsave.x = expscale;
         this.expbar.transform.localScale = expsave;
         this.bonus_collect1.SetActive(false);
-        // The stored value is a DateTime tick count; Update parses it, so it must be numeric.
+        // The stored value is a DateTime tick count; with none stored, Update offers the bonus.
         this.BonusTime1.text = PlayerPrefs.GetString("BonusTime1");
         this.userData1 = GameObject.Find("UserData(Clone)").GetComponent<UserData>();
         this.slot_icon_start_x = 20;
@@ -124,13 +124,16 @@ public class Lobby : MonoBehaviour
         {
             Application.LoadLevel("Dally");
         }
-        slot_icon_manager.SetActive(false);
-        vip_manager.SetActive(true);
+        if (!this.fun_manager.activeSelf)
+        {
+            slot_icon_manager.SetActive(false);
+            vip_manager.SetActive(true);
+        }
     }
 
     public void Update()
     {
-        long time = long.Parse(this.BonusTime1.text);
+        long.TryParse(this.BonusTime1.text, out long time);
 
         if (this.coin != null)
         {
@@ -175,6 +178,7 @@ public class Lobby : MonoBehaviour
             {
                 this.slot_icon_start_x = (int)(this.slot_icon_start_x + (Input.mousePosition.x - this.now_pos_x));
             }
+            this.now_pos_x = (int)Input.mousePosition.x;
         }
         // The strip never scrolls right of its starting position of 20.
         if (this.slot_icon_start_x > 20)

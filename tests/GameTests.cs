@@ -38,7 +38,7 @@ public class GameTests
         Assert.False(lobby.bonus_collect1.activeSelf);
         Assert.Equal(bonusTime.ToString(), lobby.BonusTime1.text);
         Assert.False(lobby.slot_icon_manager.activeSelf);
-        Assert.True(lobby.vip_manager.activeSelf);
+        Assert.Equal(!fun, lobby.vip_manager.activeSelf);
         Assert.Equal(fun, lobby.fun_manager.activeSelf);
         Assert.Equal(dallyToday ? null : "Dally", Application.loadedLevelName);
     }
@@ -51,6 +51,11 @@ public class GameTests
         Assert.Equal("1 h 2 m 5 s ", lobby.bonustext1.text);
         Assert.True(lobby.bonus_coin.activeSelf);
         Assert.False(lobby.bonus_collect1.activeSelf);
+
+        // No bonus time stored yet, as on a first launch.
+        lobby.BonusTime1.text = "";
+        lobby.Update();
+        Assert.True(lobby.bonus_collect1.activeSelf);
 
         lobby.BonusTime1.text = DateTime.Now.AddSeconds(-1).Ticks.ToString();
         lobby.Update();
