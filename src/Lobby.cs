@@ -120,7 +120,7 @@ public class Lobby : MonoBehaviour
         }
 
         // DallyTime stores a day of the month, so a change of day loads the Dally scene.
-        if (PlayerPrefs.GetInt("DallyTime") != System.DateTime.Now.Day)
+        if (PlayerPrefs.GetInt("DallyTime") != DateTime.Now.Day)
         {
             Application.LoadLevel("Dally");
         }
@@ -140,7 +140,7 @@ public class Lobby : MonoBehaviour
             this.cointext.text = this.coin.text;
         }
         // Once the stored tick time has passed, the collect button replaces the countdown.
-        if (System.DateTime.Now.Ticks > time)
+        if (DateTime.Now.Ticks > time)
         {
             this.bonus_collect1.SetActive(true);
             this.bonus_coin.SetActive(false);
@@ -151,9 +151,9 @@ public class Lobby : MonoBehaviour
             this.bonus_coin.SetActive(true);
             // Ticks are 100 ns, so dividing by 10,000,000 gives seconds; 3,725 seconds left shows
             // "1 h 2 m 5 s".
-            this.bonustext1.text = ((System.Math.Max(0L, (time - System.DateTime.Now.Ticks) / 10000000L / 60L) / 60L) + " h ");
-            this.bonustext1.text += ((System.Math.Max(0L, (time - System.DateTime.Now.Ticks) / 10000000L / 60L) % 60L) + " m ");
-            this.bonustext1.text += (System.Math.Max(0L, (time - System.DateTime.Now.Ticks) / 10000000L % 60L) + " s ");
+            this.bonustext1.text = ((Math.Max(0L, (time - DateTime.Now.Ticks) / 10000000L / 60L) / 60L) + " h ");
+            this.bonustext1.text += ((Math.Max(0L, (time - DateTime.Now.Ticks) / 10000000L / 60L) % 60L) + " m ");
+            this.bonustext1.text += (Math.Max(0L, (time - DateTime.Now.Ticks) / 10000000L % 60L) + " s ");
         }
 
         if (this.userData1 != null)
