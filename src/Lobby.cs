@@ -149,11 +149,10 @@ public class Lobby : MonoBehaviour
         {
             this.bonus_collect1.SetActive(false);
             this.bonus_coin.SetActive(true);
-            // Ticks are 100 ns, so dividing by 10,000,000 gives seconds; 3,725 seconds left shows
-            // "1 h 2 m 5 s".
-            this.bonustext1.text = ((Math.Max(0L, (time - DateTime.Now.Ticks) / 10000000L / 60L) / 60L) + " h ");
-            this.bonustext1.text += ((Math.Max(0L, (time - DateTime.Now.Ticks) / 10000000L / 60L) % 60L) + " m ");
-            this.bonustext1.text += (Math.Max(0L, (time - DateTime.Now.Ticks) / 10000000L % 60L) + " s ");
+            // 3,725 seconds left shows "1 h 2 m 5 s".
+            this.bonustext1.text = Math.Max(0L, (time - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond / 60L) / 60L + " h ";
+            this.bonustext1.text += Math.Max(0L, (time - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond / 60L) % 60L + " m ";
+            this.bonustext1.text += Math.Max(0L, (time - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond % 60L) + " s ";
         }
 
         if (this.userData1 != null)
