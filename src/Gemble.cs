@@ -24,14 +24,13 @@ public class Gemble : MonoBehaviour
     {
         Debug.Log("result ok");
         Audio.PlayOneShot(Button_click);
-        GameObject alone = GameObject.Find("gemblemanager");
+        GameObject screen = GameObject.Find("gemblemanager");
         // Hides the prize screen before crediting, so the click cannot be repeated on it.
-        alone.SetActive(false);
+        screen.SetActive(false);
         float coin = PlayerPrefs.GetFloat("Coins");
         // Credits the shown value itself, not the doubled or quadrupled amount.
         PlayerPrefs.SetFloat("Coins", coin + int.Parse(Gemble_value.text));
-        UserData userdata = null;
-        userdata = GameObject.Find("UserData(Clone)").GetComponent<UserData>();
+        UserData userdata = GameObject.Find("UserData(Clone)").GetComponent<UserData>();
         if (userdata != null)
         {
             userdata.GetCoinUpdate();
