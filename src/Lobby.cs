@@ -198,11 +198,10 @@ public class Lobby : MonoBehaviour
         GUI.skin = this.menuSkin;
         if (this.slotData.Length > 0)
         {
-            int offset = 0;
             for (int i = 0; i < this.slotData.Length; i++)
             {
                 // Icons sit side by side with a 20-pixel gap.
-                offset = i * (this.icon_width + 20);
+                int offset = i * (this.icon_width + 20);
                 Rect slotButton = new Rect(this.slot_icon_start_x + offset, Screen.height / 2 - this.icon_height / 2, this.icon_width, this.icon_height);
                 if (this.slotData[i].Icon)
                 {
